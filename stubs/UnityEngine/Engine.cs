@@ -70,6 +70,14 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
+		/// Takes an object out of the scene to serve as a prefab: it gets no Start or Update and
+		/// is not found.
+		/// </summary>
+		public static void Prefab(GameObject go) {
+			go.Leave();
+		}
+
+		/// <summary>
 		/// Calls a method by name, private ones included, as the engine calls Start and Update.
 		/// </summary>
 		internal static object Send(Component c, string method, params object[] args) {
