@@ -59,7 +59,7 @@ public static class Program {
 		string[] words = command.Split(' ', 2);
 		string arg = words.Length > 1 ? words[1] : string.Empty;
 		if (words[0] == "wait") {
-			for (int i = 0; i < float.Parse(arg) * 10; i++) {
+			for (int i = 0; i < Math.Round(double.Parse(arg) * 10); i++) {
 				Step(0.1f);
 			}
 			return;
