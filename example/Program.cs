@@ -40,7 +40,7 @@ public static class Program {
 		SceneManager.builders["Adventure 1"] = Scenes.BuildAdventure;
 		Engine.physics = Physics;
 		SceneManager.LoadScene("Game");
-		Step(0f);
+		Step(0.1f);
 	}
 
 	/// <summary>
