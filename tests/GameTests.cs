@@ -153,9 +153,9 @@ public class GameTests : Play {
 		Run("back");
 		Assert.Contains("Application: Quit", Printed());
 
-		Run("wait 301", "shop", "shop");
+		Run("wait 301", "shop", "wait 299", "shop");
 		Assert.Equal(2, Printed().Split("Ad: interstitial shown").Length);
-		Run("wait 301", "shop");
+		Run("wait 2", "shop");
 		Assert.Contains("Ad: interstitial shown", Printed());
 	}
 
