@@ -29,9 +29,9 @@ public class AdManager : MonoBehaviour {
 	public void ShowInterstitial() {
 		float current = Time.time;
 		print ("AdManager: Current Time = " + current + ", Last Interstitial = " + lastInterstitial);
-		// Shows at most one interstitial per 300 seconds of play time. A value of 0 means none has
-		// been shown yet.
-		if (lastInterstitial == 0 || (current - lastInterstitial) > 300) {
+		// Shows a loaded interstitial, at most one per 300 seconds of play time. A value of 0 means
+		// none has been shown yet.
+		if (IsInterstisialsAdReady && (lastInterstitial == 0 || (current - lastInterstitial) > 300)) {
 			SA_Singleton<AndroidAdMobController>.instance.ShowInterstitialAd ();
 			lastInterstitial = current;
 		}

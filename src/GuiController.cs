@@ -49,6 +49,7 @@ public class GuiController : MonoBehaviour {
             else {
                 Application.Quit();
             }
+            RefreshBannerVisibility();
         }
     }
 
@@ -308,8 +309,9 @@ public class GuiController : MonoBehaviour {
 
             PlayChachingSound();
 
-            // After a purchase every panel closes; the banner is not refreshed here.
+            // After a purchase every panel closes.
             HideAllPanels();
+            RefreshBannerVisibility();
         }
         else {
             PlayErrorSound();

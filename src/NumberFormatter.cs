@@ -3,12 +3,13 @@ using System;
 public class NumberFormatter {
 
     /// <summary>
-    /// Suffixes: 1e12 and up gives T, 1e9 gives B, 1e6 gives M. Otherwise the full number is
+    /// Suffixes: 1e12 and up gives T, 1e9 gives B, 1e6 gives M, and so does a number that would
+    /// round up to 1,000 of the unit below (999,999,999 gives "1 B"). Otherwise the full number is
     /// grouped. With a period as the decimal separator, 2000000 gives "2 M", 2500000000 gives "2.50
     /// B", 1500 gives "1,500".
     /// </summary>
     public static string format(long number) {
-        if (number >= 1000000000000L) {
+        if (number >= 999994500001L) {
             var d = number/1000000000000.0;
             d = Math.Round(d, 3);
 
@@ -16,7 +17,7 @@ public class NumberFormatter {
 
             return clean(s) + " T";
         }
-        else if (number >= 1000000000L) {
+        else if (number >= 999994501L) {
             var d = number/1000000000.0;
             d = Math.Round(d, 3);
 
