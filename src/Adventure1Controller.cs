@@ -50,12 +50,12 @@ public class Adventure1Controller : MonoBehaviour {
 		// Banks the previous round's winnings before clearing them.
 		this.diamondCount += this.gainedDiamonds;
 		this.gainedDiamonds = 0L;
-		storageManager.SaveLong ("Diamond Count", this.diamondCount);
+		storageManager.SaveLong (DataManager.DIAMOND_COUNT, this.diamondCount);
 		this.diamondCountText.text = string.Empty + NumberFormatter.format(this.diamondCount);
 	}
 
 	private void LoadDiamondCount () {
-		diamondCount = storageManager.LoadLong ("Diamond Count");
+		diamondCount = storageManager.LoadLong (DataManager.DIAMOND_COUNT);
 		diamondCountText.text = string.Empty + NumberFormatter.format(diamondCount);
 	}
 
@@ -108,7 +108,7 @@ public class Adventure1Controller : MonoBehaviour {
 		SceneManager.LoadScene ("Game", LoadSceneMode.Single);
 		if (gainedDiamonds > 0L) {
 			diamondCount += gainedDiamonds;
-			storageManager.SaveLong("Diamond Count", diamondCount);
+			storageManager.SaveLong(DataManager.DIAMOND_COUNT, diamondCount);
 		}
 	}
 
