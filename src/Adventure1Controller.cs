@@ -120,9 +120,9 @@ public class Adventure1Controller : MonoBehaviour {
 		
 		// One more diamond may drop per 20 of FallingDiamond.counter. Range's max is exclusive, so
 		// counter 40 gives max 4 and 1 to 3 drops.
-		int maxDiamod = 2 + FallingDiamond.counter / 20;
-		int diamondCount = Random.Range(1, maxDiamod);
-		for (int i = 0; i < diamondCount; i++) {
+		int maxDrops = 2 + FallingDiamond.counter / 20;
+		int drops = Random.Range(1, maxDrops);
+		for (int i = 0; i < drops; i++) {
             FallingDiamond d = (FallingDiamond) Instantiate(this.fallingDiamond, this.fallingDiamond.transform.position, Quaternion.identity);
 			int number = Random.Range(0, 100);
 			// About 29% of drops become skulls once FallingDiamond.counter exceeds 10.
