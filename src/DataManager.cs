@@ -102,10 +102,9 @@ public class DataManager : MonoBehaviour
 	public Transform rDiamondModel;
 
 	/// <summary>
-	/// Rebirth threshold: 6,000,000,000 * 1000 = 6,000,000,000,000 diamonds. The cast keeps the
-	/// multiplication in long arithmetic.
+	/// Rebirth threshold: 6,000,000,000 * 1000 = 6,000,000,000,000 diamonds.
 	/// </summary>
-	long rebornCost = (long)6000000000 * 1000L; 
+	long rebornCost = 6000000000L * 1000L; 
 
 	//skins
 	public Accessory[] accessories;
@@ -251,8 +250,7 @@ public class DataManager : MonoBehaviour
 	/// </summary>
 	public double RebornDecimalBonus()
 	{
-		double plus = 0.1 * reborn;
-		return 1 + plus;
+		return 1 + 0.1 * reborn;
 	}
 	public void UpdateRebornText()
 	{
@@ -655,7 +653,7 @@ public class DataManager : MonoBehaviour
 	public void UpdateExperienceProgess()
 	{
 		// Fraction of the current level filled. For example, 55 of 110 gives 0.5.
-		float fraction = (float) ((float) expr / GetLevelMaxExperience(level));
+		float fraction = (float) expr / GetLevelMaxExperience(level);
 		float value = fraction * maxProgress;
 		exprProgress.rectTransform.sizeDelta = new Vector2(value, 45f);
 	}
