@@ -283,12 +283,12 @@ public class DataManager : MonoBehaviour
 
 	public void UpdateDpsDpcText()
 	{
-		string value1 = NumberFormatter.format(GetCurrentDPC());
-		string value2 = NumberFormatter.format(GetCurrentDPS());
+		string dpc = NumberFormatter.format(GetCurrentDPC());
+		string dps = NumberFormatter.format(GetCurrentDPS());
 
 		if (statsText != null)
 		{
-			statsText.text = "DPC " + value1 + "  /  DPS " + value2;
+			statsText.text = "DPC " + dpc + "  /  DPS " + dps;
 		}
 	}
 		
