@@ -23,14 +23,14 @@ public class AutomateTool {
 	/// <summary>
 	/// The level is read from storage under the tool's name, so names must be unique.
 	/// </summary>
-	public static AutomateTool loadTool(StorageManager s, string n, ListItem i, Transform m, long d, long p) {
+	public static AutomateTool loadTool(StorageManager storage, string name, ListItem listItem, Transform model, long dpsPerLv, long priceFactor) {
 		AutomateTool t = new AutomateTool();
-		t.name = n;
-		t.level = s.LoadLong(n);
-		t.listItem = i;
-		t.model = m;
-		t.dpsPerLv = d;
-		t.priceFactor = p;
+		t.name = name;
+		t.level = storage.LoadLong(name);
+		t.listItem = listItem;
+		t.model = model;
+		t.dpsPerLv = dpsPerLv;
+		t.priceFactor = priceFactor;
 		t.UpdateListItem ();
 		t.UpdateModel ();
 		return t;
