@@ -3,15 +3,15 @@ using UnityEngine;
 public class Blue_CameraControll : MonoBehaviour {
 
 	public GameObject new_Position;
-	Transform from_iniPos;
-	Transform to_iniPos;
+	Transform target_Transform;
+	Transform own_Transform;
 	public Vector3 offset_Vector;
 	public float smooth_speed;
 
 	void Start () {
 
-		from_iniPos = new_Position.transform;
-		to_iniPos = this.transform;
+		target_Transform = new_Position.transform;
+		own_Transform = this.transform;
 	}
 	
 	
@@ -19,6 +19,6 @@ public class Blue_CameraControll : MonoBehaviour {
 
 		// Each frame covers smooth_speed of the remaining gap to target plus offset; 0.5 halves
 		// it.
-		this.transform.position = Vector3.Lerp(to_iniPos.position, from_iniPos.position+offset_Vector, smooth_speed);
+		this.transform.position = Vector3.Lerp(own_Transform.position, target_Transform.position+offset_Vector, smooth_speed);
 	}
 }
