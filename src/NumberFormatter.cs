@@ -3,8 +3,8 @@ using System;
 public class NumberFormatter {
 
     /// <summary>
-    /// Suffixes: 1e12 and up gives T, 1e9 gives B, 1e6 gives M, and so does a number that would
-    /// round up to 1,000 of the unit below (999,999,999 gives "1 B"). Otherwise the full number is
+    /// Suffixes: 1e12 and up gives T, 1e9 gives B, 1e6 gives M. A number that would round up to
+    /// 1,000 of one unit takes the next (999,999,999 gives "1 B"). Otherwise the full number is
     /// grouped. With a period as the decimal separator, 2000000 gives "2 M", 2500000000 gives "2.50
     /// B", 1500 gives "1,500".
     /// </summary>
